@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MoreGamesURL : MonoBehaviour {
+    public void OpenSteamPage() {
+        Application.OpenURL("https://store.steampowered.com/developer/calmetia");
+    }
+}

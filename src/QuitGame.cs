@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class QuitGame : MonoBehaviour {
+
+    public void Quit() {
+        Application.Quit();
+    }
+}

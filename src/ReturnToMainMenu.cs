@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ReturnToMainMenu : MonoBehaviour {
+
+    public void TitleScreen() { //Reset game state and load the title screen
+        Global.seed = Random.Range(-2147483647, int.MaxValue);
+        bool falseVar = Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
+        bool falseVarT = Global.parcelMode = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
+        Global.isClosed = false;
+        Global.hasPlaced = true;
+        Global.clients = new();
+        Global.buildings = new();
+        SceneManager.LoadScene("MainMenu");
+    }
+}
