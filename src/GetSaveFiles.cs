@@ -23,6 +23,7 @@ public class GetSaveFiles : MonoBehaviour {
     }
 
     public void GetFileList() {
+        Directory.CreateDirectory($"{Application.persistentDataPath}/Saves");
         noFiles.SetActive(Directory.GetFiles($"{Application.persistentDataPath}/Saves").Length == 0);
 
         ClearFileList();

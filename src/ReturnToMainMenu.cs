@@ -8,6 +8,7 @@ public class ReturnToMainMenu : MonoBehaviour {
         bool falseVar = Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
         bool falseVarT = Global.parcelMode = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
         Global.isClosed = false;
+        Global.isStopped = false;
         Global.hasPlaced = true;
         Global.clients = new();
         Global.buildings = new();

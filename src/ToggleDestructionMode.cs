@@ -20,6 +20,7 @@ public class ToggleDestructionMode : MonoBehaviour {
 
         if (Global.destructionMode && Input.GetMouseButtonDown(1) && !Global.isStopped) {
             Global.destructionMode = Global.isPaused = false;
+            Destroy(activeDestructionTool);
         }
     }
 
