@@ -11,12 +11,6 @@ public class SaveLoad : MonoBehaviour {
     public string filePath;
     public GameObject PlayerCamera;
 
-    //Global fields kept in a save file
-    static readonly string[] savedFields = {
-        "seed", "season", "creativeMode", "timeFlow", "currentTime", "days", "cash", "accumulated", "visitors", "rating",
-        "hasPlaced", "isClosed", "restroomCapacity", "parcels", "clients", "buildings", "cameraPosition", "adultsCount", "childrenCount"
-    };
-
     public void ExecuteAction() {
         if (isSaving) {
             Save();
@@ -31,17 +25,16 @@ public class SaveLoad : MonoBehaviour {
             Global.cameraPosition = new(camera.position.x, camera.position.y, camera.position.z, camera.rotation.eulerAngles.y);
         }
         JObject state = new();
-        foreach (string field in savedFields) {
-            state[field] = JToken.FromObject(typeof(Global).GetField(field).GetValue(null));
+        foreach (var field in typeof(Global).GetFields()) { //The whole game state
+            state[field.Name] = JToken.FromObject(field.GetValue(null));
         }
         File.WriteAllText(filePath, state.ToString());
     }
 
     void Load() {
         JObject state = JObject.Parse(File.ReadAllText(filePath));
-        foreach (string field in savedFields) {
-            var info = typeof(Global).GetField(field);
-            info.SetValue(null, state[field].ToObject(info.FieldType));
+        foreach (var field in typeof(Global).GetFields()) {
+            field.SetValue(null, state[field.Name].ToObject(field.FieldType));
         }
         bool falseVar = Global.isStopped = Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
         bool falseVarT = Global.parcelMode = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;

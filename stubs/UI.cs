@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: events and the UI components that the game's scripts use.
+// A plain stand-in for the Unity engine: events, UI components, scenes and the audio mixer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -121,4 +121,27 @@ namespace TMPro
 
         public string text { get => current; set => Change(value); }
     }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        // Takes effect at the end of the frame.
+        public static void LoadScene(string sceneName) => Engine.loading = sceneName;
+    }
+}
+
+namespace UnityEngine.Audio
+{
+    // Plays no sound: it takes the values that the game sets.
+    public class AudioMixer : Object
+    {
+        public bool SetFloat(string name, float value) => true;
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : MonoBehaviour { }
 }
