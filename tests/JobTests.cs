@@ -199,6 +199,7 @@ public class JobTests
         Assert.Contains("\"cash\": 7.0", File.ReadAllText(saves + "lot1.json"));
         Assert.Contains("Seed []", Show("key escape", Menu + "MenuPage/Title", Menu + "TitlePrompt/Yes", "click Canvas/Menu/NewGame"));
         Assert.Empty(Global.buildings);
+        Assert.False(Global.isStopped);
         Assert.Contains("Main Camera", Show("key escape", "click Canvas/Menu/Load", "click Canvas/Load/Files/SaveFile(Clone)"));
         Assert.False(Global.isStopped);
         Assert.Equal(7f, Global.cash);
