@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -29,8 +30,8 @@ public class CreateNewSave : MonoBehaviour
         if (inputText.text.Length > 0)
         {
             button.interactable = true;
-            // The typed text is used as-is, so "lot1" saves to persistentDataPath/Saves/lot1.json.
-            saveLoad.filePath = Application.persistentDataPath + "/Saves/" + inputText.text + ".json";
+            // Folders in the typed text are dropped, so "../lot1" saves to persistentDataPath/Saves/lot1.json.
+            saveLoad.filePath = Application.persistentDataPath + "/Saves/" + Path.GetFileName(inputText.text) + ".json";
         }
         else
         {

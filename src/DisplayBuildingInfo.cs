@@ -27,7 +27,7 @@ public class DisplayBuildingInfo : MonoBehaviour
                 displayText.text += "Active: " + activeStart + "-" + activeEnd;
 
             if (actions.hourlyIncome != 0)
-                displayText.text += "\n+$" + actions.hourlyIncome.ToString() + " * person / hour";
+                displayText.text += (displayText.text != "" ? "\n" : "") + "+$" + actions.hourlyIncome.ToString() + " * person / hour";
 
             if (actions.hourlyRestroomCapacity != 0)
             {

@@ -116,7 +116,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData(0, "Tent", "\\n+$15 * person / hour\\nSleeps two")]
+    [InlineData(0, "Tent", "+$15 * person / hour\\nSleeps two")]
     [InlineData(0, "Shop", "Active: 09:30-21:00\\n+$20 * person / hour")]
     [InlineData(1, "Restroom", "Can service 10 people")]
     [InlineData(1, "Playground", "Increases rating ★+")]
