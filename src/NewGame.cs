@@ -12,8 +12,8 @@ public class NewGame : MonoBehaviour {
         Global.accumulated = 0f;
         Global.visitors = 0;
         Global.rating = 0;
-        bool falseVar = Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
-        bool falseVarT = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
+        Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
+        Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
         Global.hasPlaced = true;
         Global.isClosed = false;
         Global.restroomCapacity = 0;

@@ -5,8 +5,8 @@ public class ReturnToMainMenu : MonoBehaviour {
 
     public void TitleScreen() { //Reset game state and load the title screen
         Global.seed = Random.Range(-2147483647, int.MaxValue);
-        bool falseVar = Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
-        bool falseVarT = Global.parcelMode = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
+        Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
+        Global.parcelMode = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
         Global.isClosed = false;
         Global.isStopped = false;
         Global.hasPlaced = true;

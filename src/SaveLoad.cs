@@ -36,8 +36,8 @@ public class SaveLoad : MonoBehaviour {
         foreach (var field in typeof(Global).GetFields()) {
             field.SetValue(null, state[field.Name].ToObject(field.FieldType));
         }
-        bool falseVar = Global.isStopped = Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
-        bool falseVarT = Global.parcelMode = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
+        Global.isStopped = Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
+        Global.parcelMode = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
         SceneManager.LoadScene("GameScene");
     }
 }
