@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class ReturnToMainMenu : MonoBehaviour {
 
     public void TitleScreen() { //Reset game state and load the title screen
-        Global.seed = Random.Range(-2147483647, int.MaxValue);
+        Global.seed = Random.Range(-int.MaxValue, int.MaxValue);
         Global.placingFirst = Global.placingLast = Global.placementMode = Global.isPaused = false;
         Global.parcelMode = Global.destructionMode = Global.buildMode = Global.clientPlacementCanceled = Global.clientArrived = false;
         Global.isClosed = false;

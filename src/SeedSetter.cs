@@ -31,6 +31,6 @@ public class SeedSetter : MonoBehaviour {
     }
 
     public void GenerateSeed() { //Called on dice button hit - sets a random seed and overwrites it to the input field
-        inputText.text = Random.Range(-2147483647, int.MaxValue).ToString("D");
+        inputText.text = Random.Range(-int.MaxValue, int.MaxValue).ToString("D");
     }
 }
