@@ -41,14 +41,14 @@ public class InstantiateOnClick : MonoBehaviour {
     }
 
     public void Spawn() {
-        GameObject newPrefab = Instantiate(placementTool);
-        PlacementMode placeType = newPrefab.GetComponent<PlacementMode>();
-        placeType.prefab = prefab;
-        placeType.index = index;
-        placeType.buildingIndex = buildingIndex;
-        placeType.isBuilding = isBuilding;
-        placeType.isElectricity = isElectricity;
-        placeType.cost = cost;
+        GameObject tool = Instantiate(placementTool);
+        PlacementMode placement = tool.GetComponent<PlacementMode>();
+        placement.prefab = prefab;
+        placement.index = index;
+        placement.buildingIndex = buildingIndex;
+        placement.isBuilding = isBuilding;
+        placement.isElectricity = isElectricity;
+        placement.cost = cost;
     }
 
     public void SelfDestruct() {
